@@ -314,7 +314,7 @@ namespace RoboTools
 
             if (splitValue.Length != 2)
             {
-                throw new System.ArgumentException("Convert.Time: incorrect parameter");
+                throw new System.ArgumentException("Convert.Voltage: incorrect parameter");
             }
 
             result = long.Parse(splitValue[0]);
