@@ -17,18 +17,23 @@ namespace RoboTools
             try
             {
                 DirectorySecurity ds = Directory.GetAccessControl(dirPath);
-                // Both explicit and inherited rules are read, with identities given as account
-                // names.
-                AuthorizationRuleCollection rules = ds.GetAccessRules(true, true, typeof(NTAccount));
+                // Both explicit and inherited rules are read, with identities given as security
+                // identifiers so they can be matched against the current user and its groups.
+                AuthorizationRuleCollection rules = ds.GetAccessRules(true, true, typeof(SecurityIdentifier));
                 /** Go through rules to identify if we have the requested permission **/
+                using (WindowsIdentity user = WindowsIdentity.GetCurrent())
                 foreach (FileSystemAccessRule rule in rules)
                 {
-                    // Any single rule sharing even one bit with aclMask is enough; the rule need
-                    // not grant every requested right.
+                    // Rules for other accounts don't apply to the current user.
+                    if (!rule.IdentityReference.Equals(user.User) && !user.Groups.Contains(rule.IdentityReference))
+                        continue;
+                    // Any single Allow rule sharing even one bit with aclMask is enough; the rule need
+                    // not grant every requested right. A Deny rule sharing one bit refuses.
                     if ((rule.FileSystemRights & aclMask) > 0)
                     {
-                        result = true;
-                        break;
+                        result = rule.AccessControlType == AccessControlType.Allow;
+                        if (!result)
+                            break;
                     }
                 }
             }
