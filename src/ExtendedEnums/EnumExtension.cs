@@ -19,7 +19,7 @@ namespace ExtendedEnums
             if (attributes.Length == 0)
                 return null;
 
-            return (EnumAttribute)attributes[0];
+            return attributes[0];
         }
     }
 }

@@ -76,8 +76,7 @@ namespace RoboTools
 
             foreach (char c in invalidChars)
             {
-                long index = t.IndexOf(c);
-                if (index != -1)
+                if (t.IndexOf(c) != -1)
                     return true;
             }
             return false;
