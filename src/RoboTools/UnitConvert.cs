@@ -186,11 +186,11 @@ namespace RoboTools
             }
             else if (splitValue[1] == "ms")
             {
-                result *= 1000;
+                result *= ms2µs;
             }
             else if (splitValue[1] == "s")
             {
-                result *= 1000000;
+                result *= s2µs;
             }
             else if (splitValue[1] == "min")
             {
@@ -277,12 +277,12 @@ namespace RoboTools
             }
             else if (unit == "ms")
             {
-                t = t / 1000;
+                t = t / ms2µs;
                 result = t.ToString() + " ms";
             }
             else if (unit == "s")
             {
-                t = t / 1000000;
+                t = t / s2µs;
                 result = t.ToString() + " s";
             }
             else if (unit == "min")
@@ -324,11 +324,11 @@ namespace RoboTools
             }
             else if (splitValue[1] == "µV")
             {
-                result *= 1000;
+                result *= µV2nV;
             }
             else if (splitValue[1] == "mV")
             {
-                result *= 1000000;
+                result *= mV2nV;
             }
             else if (splitValue[1] == "V")
             {
@@ -391,12 +391,12 @@ namespace RoboTools
             }
             else if (unit == "µV")
             {
-                value = value / 1000;
+                value = value / µV2nV;
                 result = value.ToString() + " µV";
             }
             else if (unit == "mV")
             {
-                value = value / 1000000;
+                value = value / mV2nV;
                 result = value.ToString() + " mV";
             }
             else if (unit == "V")
