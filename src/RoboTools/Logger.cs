@@ -123,7 +123,7 @@ namespace RoboTools
         private void RepairFile()
         {
             StringBuilder s = new StringBuilder();
-            s.AppendFormat("{0}\\{1}_{2}", logFilePath, DateTime.Now.ToString("yyyyMMddHHmmsss"), logFileName);
+            s.AppendFormat("{0}\\{1}_{2}", logFilePath, DateTime.Now.ToString("yyyyMMddHHmmss"), logFileName);
 
             // rename original file
             if (logFileWriter != null)
